@@ -1,3 +1,4 @@
+using System.IO;
 using NUnit.Framework;
 
 namespace Namespacer.UnitTest
@@ -8,26 +9,27 @@ namespace Namespacer.UnitTest
         [Test]
         public void ExpectedNameSpaceForValidFileNames()
         {
-            NamespaceParser parser = new NamespaceParser(@"C:\projects\code\Src\", string.Empty);
+            NamespaceParser parser = new NamespaceParser(osPath(@"C:\projects\code\Src\"), string.Empty);
 
-            Assert.AreEqual("Movies", parser.ExpectedNameSpace(@"C:\projects\code\Src\Movies\Movie.cs"));
-            Assert.AreEqual("Domain.Movie", parser.ExpectedNameSpace(@"C:\projects\code\Src\Domain\Movie\MovieRenatalHistory.cs"));
-            Assert.AreEqual("UI.Controllers.Movie", parser.ExpectedNameSpace(@"C:\projects\code\Src\UI\Controllers\Movie\CreateMovieController.cs"));
+            Assert.AreEqual("Movies", parser.ExpectedNameSpace(osPath(@"C:\projects\code\Src\Movies\Movie.cs")));
+            Assert.AreEqual("Domain.Movie", parser.ExpectedNameSpace(osPath(@"C:\projects\code\Src\Domain\Movie\MovieRenatalHistory.cs")));
+            Assert.AreEqual("UI.Controllers.Movie", parser.ExpectedNameSpace(osPath(@"C:\projects\code\Src\UI\Controllers\Movie\CreateMovieController.cs")));
         }
 
+        [Test]
         public void ExpectedNameSpaceForValidFileNamesWithFolderPrefix()
         {
-            NamespaceParser parser = new NamespaceParser(@"C:\projects\code\Src\", "MovieStore.Movies");
+            NamespaceParser parser = new NamespaceParser(osPath(@"C:\projects\code\Src\"), "MovieStore.Movies");
 
-            Assert.AreEqual("MovieStore.Movies.UI.Controllers.Movie", parser.ExpectedNameSpace(@"C:\projects\code\Src\UI\Controllers\Movie\xyz.cs"));
+            Assert.AreEqual("MovieStore.Movies.UI.Controllers.Movie", parser.ExpectedNameSpace(osPath(@"C:\projects\code\Src\UI\Controllers\Movie\xyz.cs")));
         }
         
         [Test]
         public void ExpectedNameSpaceReturnEmptyStringForInvalidFileNames()
         {
-            NamespaceParser parser = new NamespaceParser(@"C:\projects\code\Src\", string.Empty);
+            NamespaceParser parser = new NamespaceParser(osPath(@"C:\projects\code\Src\"), string.Empty);
 
-            Assert.AreEqual(string.Empty, parser.ExpectedNameSpace(@".\xyz.cs"));
+            Assert.AreEqual(string.Empty, parser.ExpectedNameSpace(osPath(@".\xyz.cs")));
         }
 
         [Test]
@@ -50,6 +52,11 @@ namespace Namespacer.UnitTest
             Assert.AreEqual("xyz", detectedNames[0]);
             Assert.AreEqual("xyz", detectedNames[1]);
             
+        }
+
+        private string osPath(string windowsPath)
+        {
+            return windowsPath.Replace('\\', Path.DirectorySeparatorChar);
         }
 
         private string firstNamespace(NamespaceParser parser, string fileContent)

@@ -19,8 +19,8 @@ namespace NameSpacer.UnitTest
         {
             NamespacerCommand command = new NamespacerCommand();
 
-            command.ParseParameters(new string[] { @"c:\" });
-            Assert.AreEqual(@"c:\", command.BaseFolder);
+            command.ParseParameters(new string[] { @".." });
+            Assert.AreEqual(@"..", command.BaseFolder);
         }
 
         [Test]
@@ -28,7 +28,7 @@ namespace NameSpacer.UnitTest
         {
             NamespacerCommand command = new NamespacerCommand();
 
-            command.ParseParameters(new string[] { @"c:\"});
+            command.ParseParameters(new string[] { @".."});
             Assert.AreEqual(string.Empty, command.ParentNamespace);
         }
 
@@ -37,7 +37,7 @@ namespace NameSpacer.UnitTest
         {
             NamespacerCommand command = new NamespacerCommand();
 
-            command.ParseParameters(new string[] { @"c:\", @"parentNamespace" });
+            command.ParseParameters(new string[] { @"..", @"parentNamespace" });
             Assert.AreEqual(@"parentNamespace", command.ParentNamespace);
         }
 
@@ -53,7 +53,7 @@ namespace NameSpacer.UnitTest
         public void CaseSensitivityIsOffWhenIndicated()
         {
             NamespacerCommand command = new NamespacerCommand();
-            command.ParseParameters(new string[] { @"c:\", "xx", "-i" });
+            command.ParseParameters(new string[] { @"..", "xx", "-i" });
             Assert.IsFalse(command.CaseSensitive);
         }
 
@@ -61,7 +61,7 @@ namespace NameSpacer.UnitTest
         public void CaseSensitivityIsOffWhenIndicatedWithoutPassingParentNamespace()
         {
             NamespacerCommand command = new NamespacerCommand();
-            command.ParseParameters(new string[] { @"c:\", "-i" });
+            command.ParseParameters(new string[] { @"..", "-i" });
 
             Assert.IsTrue(string.IsNullOrEmpty(command.ParentNamespace));
             Assert.IsFalse(command.CaseSensitive);
