@@ -74,7 +74,7 @@ namespace NameSpacer
 
         public string VerifyMessage()
         {
-            return _validator.Message;
+            return _validator == null ? string.Empty : _validator.Message;
         }
 
         public void printUsageNote()

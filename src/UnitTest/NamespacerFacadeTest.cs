@@ -32,5 +32,11 @@ namespace Namespacer.UnitTest
             StringAssert.Contains("MessageImpl.cs\" \n\t\t Actual -   \"Parent.abc\" \n\t\t Expected - \"Parent.xyz\"", output.ToString());
             StringAssert.DoesNotContain("Message.cs\"", output.ToString());
         }
+
+        [Test]
+        public void MainReturnsOneForAMissingFolder()
+        {
+            Assert.AreEqual(1, NamespacerFacade.Main(new string[] { Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) }));
+        }
     }
 }
