@@ -12,7 +12,7 @@ namespace NameSpacer
             _parentNamespace = string.Empty;
             _caseSensitive = !wasCaseInsensitivityIndicated(args);
 
-            string[] parameters = stringDashI(args);
+            string[] parameters = stripDashI(args);
 
             if (parameters.Length > 0)
             {
@@ -29,7 +29,7 @@ namespace NameSpacer
             _validator = new Namespacer.NamespaceConsistencyValidator(_namespacerParser, _caseSensitive);
         }
 
-        private string[] stringDashI(string[] args)
+        private string[] stripDashI(string[] args)
         {
             ArrayList arrayList = new ArrayList(); 
 
