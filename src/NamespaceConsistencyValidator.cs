@@ -13,7 +13,7 @@ namespace Namespacer
 
         private StringBuilder _message;
         private int _numberOfFilesVerified;
-        private int _numberOfInvalidFiles;
+        private int _numberOfInvalidNamespaces;
 
         public NamespaceConsistencyValidator(NamespaceParser namespacerParser, bool caseSensitive)
         {
@@ -26,7 +26,7 @@ namespace Namespacer
         {
             _message.Length = 0;
             _numberOfFilesVerified = 0;
-            _numberOfInvalidFiles = 0;
+            _numberOfInvalidNamespaces = 0;
 
             bool result = verifyContent(_namespacerParser.RootFolder);
 
@@ -98,7 +98,7 @@ namespace Namespacer
             if (!isValid)
             {
                 _message.Append(string.Format("\nFile \" {0}\" \n\t\t Actual -   \"{1}\" \n\t\t Expected - \"{2}\"\n", fileName, actualNamespace, expectedNamespace));
-                _numberOfInvalidFiles++;
+                _numberOfInvalidNamespaces++;
             }
 
             return isValid;
@@ -106,20 +106,20 @@ namespace Namespacer
 
         private void addSummaryMessage()
         {
-            string temp;
+            string summary;
             
-            if (_numberOfInvalidFiles > 0)
+            if (_numberOfInvalidNamespaces > 0)
             {
-                temp = string.Format("{0} files parsed. Of these files, {1} namespaces were invalid.", _numberOfFilesVerified, _numberOfInvalidFiles);
+                summary = string.Format("{0} files parsed. Of these files, {1} namespaces were invalid.", _numberOfFilesVerified, _numberOfInvalidNamespaces);
                 
-                _message.Insert(0, "\n\n").Insert(0, temp);
+                _message.Insert(0, "\n\n").Insert(0, summary);
                 
-                _message.Append("\n\n").Append(temp);
+                _message.Append("\n\n").Append(summary);
                 return;
             }
 
-            temp = string.Format("{0} files parsed. They are all valid.", _numberOfFilesVerified);
-            _message.Insert(0, "\n\n").Insert(0, temp);
+            summary = string.Format("{0} files parsed. They are all valid.", _numberOfFilesVerified);
+            _message.Insert(0, "\n\n").Insert(0, summary);
         }
     }
 }
